@@ -46,7 +46,7 @@ namespace CustomInstaller
                     // script is written.
                     var cleanerResource = resources.FirstOrDefault(r => r.EndsWith("cleaner.bat"));
 
-                    if (string.IsNullOrEmpty(cleanerResource)) return;
+                    if (string.IsNullOrEmpty(cleanerResource)) throw new FileNotFoundException("No embedded cleaner.bat resource.");
 
                     string cleanerContent = "";
                     using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(cleanerResource))
